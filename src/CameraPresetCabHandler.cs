@@ -324,13 +324,13 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             if ((ushort)requireSource != (ushort)REQUEST_SOURCE.NO_REQUEST)
             {
                 requestAlready = true;
-                // Only sources 1 to 3 have a display name. The string ID is I_UTC_CAMERA_SETTING +
+                // Only sources 1 to 3 have a display name. The string ID is IDS_INTELLIPRESET_TOOL +
                 // source - 1. Any other nonzero value leaves requestSource empty.
                 if ( (ushort)REQUEST_SOURCE.TOOL <= (ushort)requireSource && (ushort)requireSource <= (ushort)REQUEST_SOURCE.LADDER)
                 {
                     using (StringTable stringTable = StringTable.CreateStringTable(this))
                     {
-                        requestSource = stringTable.GetString((GXW3StringID)(GXW3StringID.I_UTC_CAMERA_SETTING + (int)readData[0] - 1));
+                        requestSource = stringTable.GetString((GXW3StringID)(StringID.IDS_INTELLIPRESET_TOOL + (int)readData[0] - 1));
                     }
                 }
                 return false;
@@ -818,7 +818,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             string unitSelectDlgTitle = "";
             using (StringTable stringTable = StringTable.CreateStringTable(this))
             {
-                unitSelectDlgTitle = stringTable.GetString(GXW3StringID.I_UTC_CAMERA_SETTING3);
+                unitSelectDlgTitle = stringTable.GetString(StringID.IDS_INTELLIPRESET_UNIT_SELECT_DLG_BAR);
             }
 
             // The title must be set before DoModal.

@@ -70,14 +70,14 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             // テキストレンダリング変更処理
             IntelliTextRenderCtrl.ChgTextRender(this.Controls);
 
-            this.Text = string.Format(NumberFormat.DefaultInfo, m_stringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DIALOG_CAMERAPRESET_DELETEDLG_CAPTION),
+            this.Text = string.Format(NumberFormat.DefaultInfo, m_stringTable.GetString(StringID.IDS_INTELLIPRESET_DELETE_DLG_BAR),
                                      handler.GetStartIOString(), handler.GetUnitName());
-            labelGuidance.Text = m_stringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DIALOG_CAMERAPRESET_DELETEDLG_GUIMESSAGE_LBL);
-            m_deleteGroupBox.Text = m_stringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DIALOG_CAMERAPRESET_DELETEDLG_DELETEGROUPBOX_TXT);
-            m_selectAllButton.Text = m_stringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DIALOG_CAMERAPRESET_DELETEDLG_SELECTALL_BUTTON);
-            m_releaseAllButton.Text = m_stringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DIALOG_CAMERAPRESET_DELETEDLG_RELEASEALL_BUTTON);
-            m_okButton.Text = m_stringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DIALOG_CAMERAPRESET_OK_BUTTON);
-            m_cancelButton.Text = m_stringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DIALOG_CAMERAPRESET_CANCEL_BUTTON);
+            labelGuidance.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_DELETE_OPERATION_GUIDANCE);
+            m_deleteGroupBox.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_DELETE_GROUPBOX);
+            m_selectAllButton.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_DELETE_SELECT_ALL);
+            m_releaseAllButton.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_DELETE_RELEASE_ALL);
+            m_okButton.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_OK);
+            m_cancelButton.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_CANCEL);
 
             // gridの設定
             InitGrid();
@@ -160,13 +160,13 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             if (PresetPositionBitFlag == 0)
             {
                 // エラーダイアログ
-                ShowInfoMessage(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DELETEPRESET_NO_SELECTED);
+                ShowInfoMessage(StringID.IDS_INTELLIPRESET_CANNOT_DELETE_ITEMS_MESSAGE);
                 // With nothing ticked, the dialog stays open.
                 return;
             }
 
             // 削除確認画面
-            if (DialogResult.Yes != ShowExclamationMessage(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DELETEPRESET_CONFIRM))
+            if (DialogResult.Yes != ShowExclamationMessage(StringID.IDS_INTELLIPRESET_DELETE_CONF_MESSAGE))
             {
                 return;
             }
@@ -178,7 +178,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             {
                 if (syschkError)
                 {
-                    ShowInfoMessage(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_COMOPE_SYSCHK_ERROR);
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_ERR_UNITMISSMATCH);
                 }
                 return;
             }
@@ -191,7 +191,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             {
                 if (isReadRequest)
                 {
-                    ShowInfoMessage(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DIALOG_PROG_LOADINGCOVERFILE_NOUNITLOCK, writeUnitLockStatus);
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_CAMERA_OPERATING_MESSAGE, writeUnitLockStatus);
                 }
                 return;
             }
@@ -232,7 +232,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
 
                 using (ProgressDlg dialog = new ProgressDlg(backgroundWorker))
                 {
-                    dialog.StatusLabel = m_stringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DIALOG_PROG_WAIT);
+                    dialog.StatusLabel = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_RUNNING);
                     dialog.Text = this.Text;
                     dialog.ShowDialog(this);
                 }
@@ -243,12 +243,12 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 // 失敗メッセージ
                 if(errorCode == 0)
                 {
-                    ShowInfoMessage(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DELETEPRESET_COMPLETED_ERROR);
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_DELETE_NOT_COMP_MESSAGE_S);
                 }
                 else
                 {
                     // XX-XX でエラー
-                    ShowInfoMessage(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DELETEPRESET_COMPLETED_ERROR2, errorCode.ToString("X", CultureInfo.InvariantCulture));
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_DELETE_NOT_COMP_MESSAGE, errorCode.ToString("X", CultureInfo.InvariantCulture));
                 }
 
                 // The cursor must be restored on this early return as well. Failure leaves the
@@ -259,7 +259,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             else
             {
                 // 成功メッセージ
-                ShowInfoMessage(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DELETEPRESET_COMPLETED);
+                ShowInfoMessage(StringID.IDS_INTELLIPRESET_DELETE_COMP_MESSAGE);
             }
 
             // カーソルを戻す
@@ -313,10 +313,10 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             }
 
             // タイトル行表示文字列
-            m_editGrid[0, 0] = m_stringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_DIALOG_CAMERAPRESET_DELETEDLG_SELECT_COLUMN);
-            m_editGrid[0, 1] = m_stringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_INFO_NO);
-            m_editGrid[0, 2] = m_stringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_INFO_STATUS);
-            m_editGrid[0, 3] = m_stringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_INFO_NAME);
+            m_editGrid[0, 0] = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_TARGET);
+            m_editGrid[0, 1] = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_PRESET_NO);
+            m_editGrid[0, 2] = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_REGIST_STATE);
+            m_editGrid[0, 3] = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_PRESET_NAME);
 
             // データ行
             //チェックボックスタイプの指定
@@ -364,7 +364,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             {
                 if (syschkError)
                 {
-                    ShowInfoMessage(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_COMOPE_SYSCHK_ERROR);
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_ERR_UNITMISSMATCH);
                 }
                 return false;
             }
@@ -381,12 +381,12 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
 
             for (int RowLoop = 0; RowLoop < m_editGrid.Rows.Count - m_editGrid.Rows.Fixed; RowLoop++)
             {
-                string presetPositionStatus = m_stringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_INFO_NODEFINE);
+                string presetPositionStatus = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_NOSET);
                 // Unregistered presets show the undefined text, but their name is still written to
                 // column 3.
                 if (presetStatus[RowLoop].isRegisted)
                 {
-                    presetPositionStatus = m_stringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.ID_INFO_DEFINED);
+                    presetPositionStatus = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_SETTING);
                 }
 
                 m_editGrid[RowLoop + m_editGrid.Rows.Fixed, 2] = presetPositionStatus;

@@ -61,18 +61,18 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             // This needs the controls, so it runs after InitializeComponent.
             IntelliTextRenderCtrl.ChgTextRender(this.Controls);
 
-            this.labelGuidance.Text = m_stringTable.GetString(StringID.CameraPresetDlg_Guidance);
+            this.labelGuidance.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_OPERATION_GUIDANCE);
 
-            this.m_cameraGroupBox.Text = m_stringTable.GetString(StringID.CameraPresetDlg_m_cameraGroupBox);
-            this.labelCamera.Text = m_stringTable.GetString(StringID.CameraPresetDlg_m_cameraLabel);
-            this.m_viewButton.Text = m_stringTable.GetString(StringID.CameraPresetDlg_m_viewButton);
+            this.m_cameraGroupBox.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_CAMERA_GROUPBOX);
+            this.labelCamera.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_TARGET_CAMERA);
+            this.m_viewButton.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_VIEW);
 
-            this.m_presetGroupBox.Text = m_stringTable.GetString(StringID.CameraPresetDlg_m_presetGroupBox);
-            this.labelPreset.Text = m_stringTable.GetString(StringID.CameraPresetDlg_m_presetLabel);
-            this.m_registButton.Text = m_stringTable.GetString(StringID.CameraPresetDlg_m_registButton);
-            this.m_deleteButton.Text = m_stringTable.GetString(StringID.CameraPresetDlg_m_deleteButton);
+            this.m_presetGroupBox.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_PRESET_GROUPBOX);
+            this.labelPreset.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_PRESET_GUIDANCE);
+            this.m_registButton.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_REGIST);
+            this.m_deleteButton.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_DELETE);
 
-            this.m_closeButton.Text = m_stringTable.GetString(StringID.CameraPresetDlg_m_closeButton);
+            this.m_closeButton.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_CLOSE);
 
             // The grids and the 16 execute buttons are built here, before Initialize.
             // UpdatePresetInfo and SetAllControlEnabled index into m_execButtonList.
@@ -106,7 +106,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             {
                 if (isConnect)
                 {
-                    ShowInfoMessage(StringID.PTZPresetRegist_App_SysMon);
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_ERR_UNITMISSMATCH);
                 }
 
                 return false;
@@ -130,14 +130,14 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 // Only cameras whose connect status is 1 are listed.
                 if (1 == m_cameraInfo[cameraNo].cameraConnectStatus)
                 {
-                    cameraInfoList.Add(cameraNo, m_stringTable.GetString(StringID.CameraPresetDlg_CameraInfo) + (cameraNo + 1).ToString(CultureInfo.InvariantCulture));
+                    cameraInfoList.Add(cameraNo, m_stringTable.GetString(StringID.IDS_INTELLIPRESET_CAMERA_NO) + (cameraNo + 1).ToString(CultureInfo.InvariantCulture));
                 }
             }
 
             // With no connected camera the dialog cannot be used, so Initialize fails.
             if (0 == cameraInfoList.Count)
             {
-                ShowInfoMessage(StringID.CameraPresetDlg_ConnectCameraError);
+                ShowInfoMessage(StringID.IDS_INTELLIPRESET_CAMERA_NOT_SET_MESSAGE);
                 return false;
             }
 
@@ -181,7 +181,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
         {
             // The title format takes the start I/O string as {0} and the unit name as {1}.
             this.Text = String.Format(NumberFormat.DefaultInfo,
-                m_stringTable.GetString(StringID.CameraPresetDlg_Title),
+                m_stringTable.GetString(StringID.IDS_INTELLIPRESET_DLG_BAR),
                 m_handler.GetStartIOString(),
                 m_handler.GetUnitName());
 
@@ -209,11 +209,11 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 {
                     if (CameraPresetCabHandler.PTZ_PERMISSION.PRESET_MODE == permission)
                     {
-                        ShowInfoMessage(StringID.PTZPresetRegist_CheckStatus, m_stringTable.GetString(StringID.PTZPresetRegist_CameraLockControl));
+                        ShowInfoMessage(StringID.IDS_INTELLIPRESET_PTZ_PERMISSION_MESSAGE, m_stringTable.GetString(StringID.IDS_INTELLIPRESET_PRESET_REGIST_DELETE));
                     }
                     else
                     {
-                        ShowInfoMessage(StringID.PTZPresetRegist_CheckStatus, m_stringTable.GetString(StringID.PTZPresetRegist_Privilege));
+                        ShowInfoMessage(StringID.IDS_INTELLIPRESET_PTZ_PERMISSION_MESSAGE, m_stringTable.GetString(StringID.IDS_INTELLIPRESET_PRESET_REGIST_DELETE_EXEC));
                     }
                 }
                 m_ptzPermission[(int)m_cameraComboBox.SelectedValue] = true;
@@ -271,7 +271,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             {
                 if (isConnect)
                 {
-                    ShowInfoMessage(StringID.PTZPresetRegist_App_SysMon);
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_ERR_UNITMISSMATCH);
                 }
 
                 return;
@@ -285,7 +285,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             {
                 if (isBusy)
                 {
-                    ShowInfoMessage(StringID.PTZPresetRegist_IdleState, commandName);
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_CAMERA_OPERATING_MESSAGE, commandName);
                 }
 
                 return;
@@ -304,7 +304,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             m_registButton.Enabled = false;
             m_deleteButton.Enabled = false;
             // Refresh paints the new caption now, before the modal progress dialog takes over.
-            presetButton.Text = m_stringTable.GetString(StringID.CameraPresetDlg_Executing);
+            presetButton.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_MOVING);
             presetButton.Refresh();
 
             // PTZ Preset position to be performed (positional bitflag)
@@ -339,7 +339,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 // Start the Progress Bar-Dialog
                 using (ProgressDlg dlg = new ProgressDlg(backgroundWorker))
                 {
-                    dlg.StatusLabel = m_stringTable.GetString(StringID.CameraPresetDlg_Wait);
+                    dlg.StatusLabel = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_RUNNING);
                     dlg.Text = this.Text;
                     dlg.ShowDialog(this);
                 }                
@@ -352,32 +352,32 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 if (errorCode == 0)
                 {
                     // Communicate the error status.
-                    ShowInfoMessage(StringID.PTZPresetRegist_ExecError);
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_MOVE_NOT_COMP_MESSAGE_S);
                 }
                 else
                 {
                     // Communicate the error status.
-                    ShowInfoMessage(StringID.PTZPresetRegist_ExecErrorWithInfo, errorCode.ToString("X", CultureInfo.InvariantCulture));
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_MOVE_NOT_COMP_MESSAGE, errorCode.ToString("X", CultureInfo.InvariantCulture));
                 }
 
                 // Revert the state
                 SetAllControlEnabled(true);
                 m_registButton.Enabled = oldRegistButtonEnableStatus;
                 m_deleteButton.Enabled = oldDeleteButtonEnableStatus;
-                presetButton.Text = m_stringTable.GetString(StringID.CameraPresetDlg_Execution);
+                presetButton.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_MOVE);
 
                 // The cursor is restored on both the failure and success paths.
                 Cursor.Current = oldCursor;
                 return;
             }
 
-            ShowInfoMessage(StringID.PTZPresetRegist_ExecSuccess);
+            ShowInfoMessage(StringID.IDS_INTELLIPRESET_MOVE_COMP_MESSAGE);
 
             // Revert the status
             SetAllControlEnabled(true);
             m_registButton.Enabled = oldRegistButtonEnableStatus;
             m_deleteButton.Enabled = oldDeleteButtonEnableStatus;
-            presetButton.Text = m_stringTable.GetString(StringID.CameraPresetDlg_Execution);
+            presetButton.Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_MOVE);
 
             Cursor.Current = oldCursor;
         }
@@ -423,10 +423,10 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 m_cameraGrid.Rows[rowNum].Height = GRID_HEIGHT;
             }
 
-            this.m_cameraGrid[0, 0] = m_stringTable.GetString(StringID.CameraPresetDlg_m_cameraMakerLabel);
-            this.m_cameraGrid[1, 0] = m_stringTable.GetString(StringID.CameraPresetDlg_m_cameraModelLabel);
-            this.m_cameraGrid[2, 0] = m_stringTable.GetString(StringID.CameraPresetDlg_m_cameraCommentLabel);
-            this.m_cameraGrid[3, 0] = m_stringTable.GetString(StringID.CameraPresetDlg_m_cameraMAddressLabel);
+            this.m_cameraGrid[0, 0] = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_CAMERA_MAKER);
+            this.m_cameraGrid[1, 0] = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_CAMERA_MODEL);
+            this.m_cameraGrid[2, 0] = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_CAMERA_COMMENT);
+            this.m_cameraGrid[3, 0] = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_CAMERA_IPADDR);
 
             this.m_cameraGrid.AllowEditing = false;
             this.m_cameraGrid.ExtendLastCol = true;
@@ -475,10 +475,10 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 m_presetGrid.Rows[rowNum].Height = GRID_HEIGHT;
             }
 
-            this.m_presetGrid[0, 0] = m_stringTable.GetString(StringID.CameraPresetDlg_m_presetNoLabel);
-            this.m_presetGrid[0, 1] = m_stringTable.GetString(StringID.CameraPresetDlg_m_presetStatusLabel);
-            this.m_presetGrid[0, 2] = m_stringTable.GetString(StringID.CameraPresetDlg_m_presetNameLabel);
-            this.m_presetGrid[0, 3] = m_stringTable.GetString(StringID.CameraPresetDlg_m_presetExecLabel);
+            this.m_presetGrid[0, 0] = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_PRESET_NO);
+            this.m_presetGrid[0, 1] = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_REGIST_STATE);
+            this.m_presetGrid[0, 2] = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_PRESET_NAME);
+            this.m_presetGrid[0, 3] = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_EXEC);
 
             for (int row = 0; row < this.m_presetGrid.Rows.Count - this.m_presetGrid.Rows.Fixed; row++)
             {
@@ -511,7 +511,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 m_execButtonList[killExistingButton] = new Button();
                 m_execButtonList[killExistingButton].Bounds = rect;
                 m_execButtonList[killExistingButton].TabStop = true;
-                m_execButtonList[killExistingButton].Text = m_stringTable.GetString(StringID.CameraPresetDlg_Execution);
+                m_execButtonList[killExistingButton].Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_MOVE);
                 m_execButtonList[killExistingButton].UseVisualStyleBackColor = true;
                 m_execButtonList[killExistingButton].Click += new EventHandler(m_execButton_Click);
                 m_presetGrid.Controls.Add(m_execButtonList[killExistingButton]);
@@ -540,7 +540,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             {
                 if (isConnect)
                 {
-                    ShowInfoMessage(StringID.PTZPresetRegist_App_SysMon);
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_ERR_UNITMISSMATCH);
                 }
                 m_presetGroupBox.Enabled = false;
                 return;
@@ -559,10 +559,10 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
 
             for (int presetNo = 0; presetNo < this.m_presetGrid.Rows.Count - this.m_presetGrid.Rows.Fixed; presetNo++)
             {
-                String status = m_stringTable.GetString(StringID.CameraPresetDlg_PresetUnregisteredLabel);
+                String status = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_NOSET);
                 if (presetInfoList[presetNo].isRegisted)
                 {
-                    status = m_stringTable.GetString(StringID.CameraPresetDlg_PresetRegisteredLabel);
+                    status = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_SETTING);
                 }
                 
                 m_presetGrid[presetNo + this.m_presetGrid.Rows.Fixed, 1] = status;
@@ -652,7 +652,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             for (int presetNo = 0; presetNo < this.m_presetGrid.Rows.Count - this.m_presetGrid.Rows.Fixed; presetNo++)
             {
                 // Only registered presets are the target of the process
-                if (m_stringTable.GetString(StringID.CameraPresetDlg_PresetRegisteredLabel)
+                if (m_stringTable.GetString(StringID.IDS_INTELLIPRESET_SETTING)
                     != Convert.ToString(this.m_presetGrid[presetNo + this.m_presetGrid.Rows.Fixed, 1], CultureInfo.InvariantCulture))
                 {
                     continue;

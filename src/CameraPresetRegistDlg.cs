@@ -78,13 +78,13 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             // それぞれのコントロールにテキストを設定
             // このダイアログが想定している文字列以上の長さのテキストは設定しないので、
             // コントロールサイズは氏名テキストなどにより自動拡張はしないように設定しておく。
-            this.labelGuidance.Text = this.m_stringTable.GetString(GXW3StringID.CAMERAPRESETINFODIALOG_REGIST_GUIDANCE);
-            this.m_registGroupBox.Text = this.m_stringTable.GetString(GXW3StringID.CAMERAPRESETINFODIALOG_GROUPBOX_PRESETINFO);
-            this.label1.Text = this.m_stringTable.GetString(GXW3StringID.CAMERAPRESETINFODIALOG_LABEL_NO);
-            this.label2.Text = this.m_stringTable.GetString(GXW3StringID.CAMERAPRESETINFODIALOG_LABEL_NAME);
-            this.m_viewButton.Text = this.m_stringTable.GetString(GXW3StringID.VIEW_ROUND_BRACKET_BUTTON);
-            this.m_okButton.Text = this.m_stringTable.GetString(GXW3StringID.COMMON_OK_BUTTON);
-            this.m_cancelButton.Text = this.m_stringTable.GetString(GXW3StringID.COMMON_CANCEL_BUTTON);
+            this.labelGuidance.Text = this.m_stringTable.GetString(StringID.IDS_INTELLIPRESET_REGIST_OPERATION_GUIDANCE);
+            this.m_registGroupBox.Text = this.m_stringTable.GetString(StringID.IDS_INTELLIPRESET_REGIST_GROUPBOX);
+            this.label1.Text = this.m_stringTable.GetString(StringID.IDS_INTELLIPRESET_REGIST_NO);
+            this.label2.Text = this.m_stringTable.GetString(StringID.IDS_INTELLIPRESET_REGIST_NAME);
+            this.m_viewButton.Text = this.m_stringTable.GetString(StringID.IDS_INTELLIPRESET_VIEW);
+            this.m_okButton.Text = this.m_stringTable.GetString(StringID.IDS_INTELLIPRESET_OK);
+            this.m_cancelButton.Text = this.m_stringTable.GetString(StringID.IDS_INTELLIPRESET_CANCEL);
 
             this.m_handler = handler;
             this.m_cameraNo = cameraNo;
@@ -126,7 +126,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
         private void CameraPresetRegistDlg_Load(object sender, EventArgs e)
         {
             // タイトルを変更
-            this.Text = string.Format(NumberFormat.DefaultInfo, this.m_stringTable.GetString(GXW3StringID.CAMERAPRESETINFODIALOG_REGIST_TITLE)
+            this.Text = string.Format(NumberFormat.DefaultInfo, this.m_stringTable.GetString(StringID.IDS_INTELLIPRESET_REGIST_DLG_BAR)
                 , this.m_handler.GetStartIOString(), this.m_handler.GetUnitName());
         }
 
@@ -184,7 +184,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             {
                 // Any single match anywhere in the name rejects it, and an empty name passes.
                 // Typed input is already capped at 32 characters by MaxLength.
-                ShowInfoMessage(GXW3StringID.CAMERAPRESETINFODIALOG_INFO_PRESETNAME_PROHIBITCHARACTERS_ERROR);
+                ShowInfoMessage(StringID.IDS_INTELLIPRESET_PROHIBIT_CHARACTERS_MESSAGE);
                 return;
             }
 
@@ -192,7 +192,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             if (this.m_presetInfo[(int)this.m_presetNoComboBox.SelectedValue].isRegisted)
             {
                 // Preset numbers are stored 0-based but shown to the user 1-based.
-                if (DialogResult.Yes != this.ShowExclamationMessage(GXW3StringID.CAMERAPRESETINFODIALOG_CONFIRM_OVERWRITE, (int)this.m_presetNoComboBox.SelectedValue + 1))
+                if (DialogResult.Yes != this.ShowExclamationMessage(StringID.IDS_INTELLIPRESET_PRESET_ALREADY_MESSAGE, (int)this.m_presetNoComboBox.SelectedValue + 1))
                 {
                     return;
                 }
@@ -207,7 +207,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 if (isNetworkError)
                 {
                     // ネットワークエラー
-                    ShowInfoMessage(GXW3StringID.CAMERAPRESETINFODIALOG_INFO_RESISTRATION_SOURCE_NETWORKERROR);
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_ERR_UNITMISSMATCH);
                 }
 
                 return;
@@ -222,7 +222,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 if (failFlag)
                 {
                     // 通信不可
-                    this.ShowInfoMessage(GXW3StringID.CAMERAPRESETINFODIALOG_INFO_NETWORK_ERROR, ip);
+                    this.ShowInfoMessage(StringID.IDS_INTELLIPRESET_CAMERA_OPERATING_MESSAGE, ip);
                 }
                 return;
             }
@@ -265,7 +265,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 // このブロックを抜けると、Disposeが呼ばれ、リソースは解放される
                 using (var progDlg = new ProgressDlg(bw))
                 {
-                    progDlg.StatusLabel = this.m_stringTable.GetString(GXW3StringID.WAITING);
+                    progDlg.StatusLabel = this.m_stringTable.GetString(StringID.IDS_INTELLIPRESET_RUNNING);
                     progDlg.Text = this.Text;
                     // This blocks until the progress dialog closes, so the results checked below
                     // come from this run.
@@ -281,12 +281,12 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 if (0 == errorCode)
                 {
                     // パラメータエラー
-                    this.ShowInfoMessage(GXW3StringID.CAMERAPRESETINFODIALOG_INFO_REGISTRATION_PARAMETER_ERROR);
+                    this.ShowInfoMessage(StringID.IDS_INTELLIPRESET_REGIST_NOT_COMP_MESSAGE_S);
                 }
                 else
                 {
                     // 登録エラー
-                    this.ShowInfoMessage(GXW3StringID.CAMERAPRESETINFODIALOG_INFO_REGISTRATION_ERROR, errorCode.ToString("X", CultureInfo.InvariantCulture));
+                    this.ShowInfoMessage(StringID.IDS_INTELLIPRESET_REGIST_NOT_COMP_MESSAGE, errorCode.ToString("X", CultureInfo.InvariantCulture));
                 }
 
                 // カーソルを元に戻す
@@ -295,7 +295,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             }
 
             // 正常メッセージ
-            this.ShowInfoMessage(GXW3StringID.CAMERAPRESETINFODIALOG_COMPLETE_REGISTRATION, (int)this.m_presetNoComboBox.SelectedValue + 1);
+            this.ShowInfoMessage(StringID.IDS_INTELLIPRESET_REGIST_COMP_MESSAGE, (int)this.m_presetNoComboBox.SelectedValue + 1);
 
             // カーソルを元に戻す
             Cursor.Current = cursor;
@@ -330,7 +330,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 if (isNetworkError)
                 {
                     // ネットワークエラー
-                    ShowInfoMessage(GXW3StringID.CAMERAPRESETINFODIALOG_INFO_RESISTRATION_SOURCE_NETWORKERROR);
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_ERR_UNITMISSMATCH);
                 }
 
                 return false;
