@@ -178,11 +178,19 @@ namespace CameraPresetTypeR.Tests
         }
 
         /// <summary>
-        /// The first open form of the type, or null.
+        /// A step that waits for a dialog of the type to open, then acts in it.
         /// </summary>
-        public static T Open<T>() where T : Form
+        public static Func<bool> In<T>(Action<T> action) where T : Form
         {
-            return Application.OpenForms.OfType<T>().FirstOrDefault();
+            return () =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (dialog != null)
+                {
+                    action(dialog);
+                }
+                return dialog != null;
+            };
         }
 
         public static object Get(object target, string field)

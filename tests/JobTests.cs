@@ -78,31 +78,33 @@ namespace CameraPresetTypeR.Tests
             // Mono's shell execute finds no URL handler here, so the page that View opens is read
             // from the register dialog, which gets it from the main dialog.
             SimulatedController.Load(DialogRun.Data());
-            bool mainView = false;
-            bool registView = false;
-            string url = null;
+
+            Assert.Equal(new object[] { true, true, "http://127.0.0.1:8080/" }, ViewButtons());
+        }
+
+        /// <summary>
+        /// Whether View is enabled in the main and in the register dialog, and the page that the
+        /// register dialog's View opens.
+        /// </summary>
+        internal static object[] ViewButtons()
+        {
+            object[] view = new object[3];
             DialogRun run = new DialogRun();
             run.Step(() =>
                {
-                   mainView = DialogRun.Get<Button>(run.Dialog, "m_viewButton").Enabled;
+                   view[0] = DialogRun.Get<Button>(run.Dialog, "m_viewButton").Enabled;
                    DialogRun.Get<Button>(run.Dialog, "m_registButton").PerformClick();
                })
-               .Step(() =>
+               .Step(DialogRun.In<CameraPresetRegistDlg>(regist =>
                {
-                   Form regist = DialogRun.Open<CameraPresetRegistDlg>();
-                   if (regist == null) return false;
-                   registView = DialogRun.Get<Button>(regist, "m_viewButton").Enabled;
-                   url = DialogRun.Get<string>(regist, "m_cameraURL");
+                   view[1] = DialogRun.Get<Button>(regist, "m_viewButton").Enabled;
+                   view[2] = DialogRun.Get<string>(regist, "m_cameraURL");
                    regist.DialogResult = DialogResult.Cancel;
-                   return true;
-               })
+               }))
                .Run();
-
-            Assert.True(mainView);
-            Assert.True(registView);
-            Assert.Equal("http://127.0.0.1:8080/", url);
+            return view;
         }
-    
+
         [Fact]
         public void ExecuteSendsThePresetAndReportsSuccess()
         {
@@ -126,15 +128,12 @@ namespace CameraPresetTypeR.Tests
             object[] row = null;
             DialogRun run = new DialogRun();
             run.Step(() => DialogRun.Get<Button>(run.Dialog, "m_registButton").PerformClick())
-               .Step(() =>
+               .Step(DialogRun.In<CameraPresetRegistDlg>(regist =>
                {
-                   Form regist = DialogRun.Open<CameraPresetRegistDlg>();
-                   if (regist == null) return false;
                    DialogRun.Get<ComboBox>(regist, "m_presetNoComboBox").SelectedIndex = 3;
                    DialogRun.Get<TextBox>(regist, "m_presetNameTextBox").Text = "Dock";
                    DialogRun.Get<Button>(regist, "m_okButton").PerformClick();
-                   return true;
-               })
+               }))
                .Step(() =>
                {
                    C1FlexGrid grid = DialogRun.Get<C1FlexGrid>(run.Dialog, "m_presetGrid");
@@ -154,10 +153,8 @@ namespace CameraPresetTypeR.Tests
             object[] status = null;
             DialogRun run = new DialogRun().Answer(DialogResult.Yes);
             run.Step(() => DialogRun.Get<Button>(run.Dialog, "m_deleteButton").PerformClick())
-               .Step(() =>
+               .Step(DialogRun.In<CameraPresetDeleteDlg>(delete =>
                {
-                   Form delete = DialogRun.Open<CameraPresetDeleteDlg>();
-                   if (delete == null) return false;
                    DialogRun.Get<Button>(delete, "m_selectAllButton").PerformClick();
                    DialogRun.Get<Button>(delete, "m_releaseAllButton").PerformClick();
                    C1FlexGrid grid = DialogRun.Get<C1FlexGrid>(delete, "m_editGrid");
@@ -167,8 +164,7 @@ namespace CameraPresetTypeR.Tests
                        DialogRun.Call(grid, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0));
                    }
                    DialogRun.Get<Button>(delete, "m_okButton").PerformClick();
-                   return true;
-               })
+               }))
                .Step(() =>
                {
                    C1FlexGrid grid = DialogRun.Get<C1FlexGrid>(run.Dialog, "m_presetGrid");

@@ -58,26 +58,8 @@ namespace CameraPresetTypeR.Tests
         {
             string maker = (string)typeof(CameraPresetDlg).GetField("MELOOK_MAKER", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             SimulatedController.Load(DialogRun.Data("camera1.maker = " + maker + " Vision"));
-            bool mainView = true;
-            bool registView = true;
-            DialogRun run = new DialogRun();
-            run.Step(() =>
-               {
-                   mainView = DialogRun.Get<Button>(run.Dialog, "m_viewButton").Enabled;
-                   DialogRun.Get<Button>(run.Dialog, "m_registButton").PerformClick();
-               })
-               .Step(() =>
-               {
-                   Form regist = DialogRun.Open<CameraPresetRegistDlg>();
-                   if (regist == null) return false;
-                   registView = DialogRun.Get<Button>(regist, "m_viewButton").Enabled;
-                   regist.DialogResult = DialogResult.Cancel;
-                   return true;
-               })
-               .Run();
 
-            Assert.False(mainView);
-            Assert.False(registView);
+            Assert.Equal(new object[] { false, false, "http://127.0.0.1:8080/" }, JobTests.ViewButtons());
         }
 
         [Fact]
@@ -138,18 +120,15 @@ namespace CameraPresetTypeR.Tests
             SimulatedController.Load(DialogRun.Data());
             DialogRun run = new DialogRun();
             run.Step(() => DialogRun.Get<Button>(run.Dialog, "m_registButton").PerformClick())
-               .Step(() =>
+               .Step(DialogRun.In<CameraPresetRegistDlg>(regist =>
                {
-                   Form regist = DialogRun.Open<CameraPresetRegistDlg>();
-                   if (regist == null) return false;
                    DialogRun.Get<ComboBox>(regist, "m_presetNoComboBox").SelectedIndex = 3;
                    DialogRun.Get<TextBox>(regist, "m_presetNameTextBox").Text = "Dock\u0007";
                    DialogRun.Get<Button>(regist, "m_okButton").PerformClick();
                    DialogRun.Get<ComboBox>(regist, "m_presetNoComboBox").SelectedIndex = 0;
                    DialogRun.Get<Button>(regist, "m_okButton").PerformClick();
                    regist.DialogResult = DialogResult.Cancel;
-                   return true;
-               })
+               }))
                .Run();
 
             Assert.Equal(new[] { DialogRun.Text(StringID.IDS_INTELLIPRESET_PROHIBIT_CHARACTERS_MESSAGE), DialogRun.Format(StringID.IDS_INTELLIPRESET_PRESET_ALREADY_MESSAGE, 1) }, run.Messages);
@@ -169,15 +148,12 @@ namespace CameraPresetTypeR.Tests
                    System.Drawing.Rectangle cell = grid.GetCellRect(2, 2, false);
                    DialogRun.Call(grid, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, cell.X + 5, cell.Y + 5, 0));
                })
-               .Step(() =>
+               .Step(DialogRun.In<CameraPresetRegistDlg>(regist =>
                {
-                   Form regist = DialogRun.Open<CameraPresetRegistDlg>();
-                   if (regist == null) return false;
                    presetNo = DialogRun.Get<ComboBox>(regist, "m_presetNoComboBox").SelectedValue;
                    name = DialogRun.Get<TextBox>(regist, "m_presetNameTextBox").Text;
                    regist.DialogResult = DialogResult.Cancel;
-                   return true;
-               })
+               }))
                .Run();
 
             Assert.Equal(1, presetNo);
@@ -190,14 +166,11 @@ namespace CameraPresetTypeR.Tests
             SimulatedController.Load(DialogRun.Data());
             DialogRun run = new DialogRun();
             run.Step(() => DialogRun.Get<Button>(run.Dialog, "m_deleteButton").PerformClick())
-               .Step(() =>
+               .Step(DialogRun.In<CameraPresetDeleteDlg>(delete =>
                {
-                   Form delete = DialogRun.Open<CameraPresetDeleteDlg>();
-                   if (delete == null) return false;
                    DialogRun.Get<Button>(delete, "m_okButton").PerformClick();
                    delete.DialogResult = DialogResult.Cancel;
-                   return true;
-               })
+               }))
                .Run();
 
             Assert.Equal(new[] { DialogRun.Text(StringID.IDS_INTELLIPRESET_CANNOT_DELETE_ITEMS_MESSAGE) }, run.Messages);
