@@ -18,7 +18,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
     /// <summary>
     /// [CameraPresetDlg] Camera preset definition.
     /// </summary>
-    public partial class CameraPresetDlg : Form
+    public partial class CameraPresetDlg : Form, IDisposable
     {
         private const int CAMERA_COUNT = 4;
         private const int PRESET_COUNT = 16;
@@ -153,7 +153,10 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
         /// <summary>
         /// Release the resources
         /// </summary>
-        public void Dispose()
+        /// <remarks>
+        /// The class lists IDisposable again, so a using block or an IDisposable caller also reaches this method.
+        /// </remarks>
+        public new void Dispose()
         {
             // Dispose the DX client 
             if (m_handler != null)

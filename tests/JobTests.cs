@@ -188,6 +188,12 @@ namespace CameraPresetTypeR.Tests
 
             Assert.Equal(DialogResult.Cancel, run.Result);
             Assert.Null(DialogRun.Get(run.Dialog, "m_handler"));
+
+            // A host that disposes the dialog through a using block releases the same.
+            CameraPresetDlg disposed = null;
+            DialogRun.OnUiThread(() => { using (disposed = new CameraPresetDlg()) { disposed.Initialize(); } });
+            Assert.Null(DialogRun.Get(disposed, "m_handler"));
+            Assert.Null(DialogRun.Get(disposed, "m_stringTable"));
         }
     }
 }
