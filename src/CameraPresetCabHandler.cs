@@ -441,6 +441,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             ulong[] writeData = { (ulong)cameraNo + 1 ,(ulong)presetPositionNo ,800};
             if (!WritePcDeviceData(GetDeviceAddr(OFFSET_SYSAREA + SYSMEM_EXEC_PRESET_DATA), ref writeData))
             {
+                ClearRequestArea();
                 return false;
             }
 
@@ -488,6 +489,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             }
             if (!WritePcDeviceData(GetDeviceAddr(OFFSET_SYSAREA + SYSMEM_REGIST_PRESET_DATA), ref writeData))
             {
+                ClearRequestArea();
                 return false;
             }
 
@@ -517,6 +519,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             ulong[] writeData = { (ulong)cameraNo + 1, (ulong)presetPositionNo};
             if (!WritePcDeviceData(GetDeviceAddr(OFFSET_SYSAREA + SYSMEM_DELETE_PRESET_DATA), ref writeData))
             {
+                ClearRequestArea();
                 return false;
             }
 
@@ -544,6 +547,15 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             }
             return true;
         }
+
+        /// <summary>
+        /// 要求元と要求コードをクリアする
+        /// </summary>
+        private void ClearRequestArea()
+        {
+            ulong[] reinit = new ulong[2];
+            WritePcDeviceData(GetDeviceAddr(OFFSET_SYSAREA), ref reinit);
+        }
         #endregion
 
         #region "プリセット共通処理"
@@ -566,6 +578,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             // Writing the request code is what starts the operation, so it must be the last write.
             if ( !WritePcDeviceData(GetDeviceAddr(OFFSET_SYSAREA + SYSMEM_REQUEST_PRESET), ref writeData) ) 
             {
+                ClearRequestArea();
                 return false;
             }
 
@@ -578,7 +591,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 ulong[] readData = new ulong[1];
                 if (!ReadPcDeviceData(GetDeviceAddr(ADDR_REQUEST_STATUS + BUFSIZE_PTZINFO_PER_CAMERA * cameraNo),  ref readData))
                 {
-                    return false;
+                    break;
                 }
                 // Each operation has its own success code: register 4, delete 6, exec 8.
                 if ((ushort)successCode == (ushort)readData[0])
@@ -593,7 +606,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                     ulong[] readError = new ulong[1];
                     if (!ReadPcDeviceData(GetDeviceAddr(OFFSET_SYSAREA + SYSMEM_ERROE_CODE), ref readError))
                     {
-                        return false;
+                        break;
                     }
                     errorCode = (int)readError[0];
                     break;
@@ -605,8 +618,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             }
 
             // Writes two zero words at 44000 and 44001. This clears the request source and the
-            // request code after success, failure or timeout. A timeout returns false with
-            // errorCode still 0.
+            // request code after success, failure, timeout or a failed read. A timeout or a failed
+            // read returns false with errorCode still 0.
             ulong[] reinit = new ulong[2];
             if (!WritePcDeviceData(GetDeviceAddr(OFFSET_SYSAREA), ref reinit))
             {
