@@ -788,7 +788,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
         {
             bool ret;
 
-            // The client is created once and reused until DisposeDzClient.
+            // The client is created once and reused until DisposeDzClient. A client whose
+            // initialization failed is released at once, so the next call creates a new one.
             if (null != m_dzClient)
             {
                 return true;
@@ -806,6 +807,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             ret = m_dzClient.Initialize();
             if (!ret)
             {
+                DisposeDzClient();
                 return false;
             }
 
@@ -813,12 +815,14 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             ret = m_dzClient.SetInitialParameter(ref initError);
             if (!ret)
             {
+                DisposeDzClient();
                 return false;
             }
             // SetInitialParameter can return true and still report an error through initError.
             // Both must pass.
             if (initError != CAMERA_NO_ERROR)
             {
+                DisposeDzClient();
                 return false;
             }
 
