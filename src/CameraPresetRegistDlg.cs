@@ -188,6 +188,12 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 return;
             }
 
+            // 選択できるPreset番号がない場合（Preset情報が空）は登録しない
+            if (null == this.m_presetNoComboBox.SelectedValue)
+            {
+                return;
+            }
+
             // 対象Preset番号は登録済みの場合、確認メッセージ表示
             if (this.m_presetInfo[(int)this.m_presetNoComboBox.SelectedValue].isRegisted)
             {
