@@ -551,10 +551,11 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
         /// <summary>
         /// 要求元と要求コードをクリアする
         /// </summary>
-        private void ClearRequestArea()
+        /// <returns></returns>
+        private bool ClearRequestArea()
         {
             ulong[] reinit = new ulong[2];
-            WritePcDeviceData(GetDeviceAddr(OFFSET_SYSAREA), ref reinit);
+            return WritePcDeviceData(GetDeviceAddr(OFFSET_SYSAREA), ref reinit);
         }
         #endregion
 
@@ -620,8 +621,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             // Writes two zero words at 44000 and 44001. This clears the request source and the
             // request code after success, failure, timeout or a failed read. A timeout or a failed
             // read returns false with errorCode still 0.
-            ulong[] reinit = new ulong[2];
-            if (!WritePcDeviceData(GetDeviceAddr(OFFSET_SYSAREA), ref reinit))
+            if (!ClearRequestArea())
             {
                 return false;
             }
