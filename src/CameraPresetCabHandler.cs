@@ -540,7 +540,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
         public bool RequestToolReady()
         {
             // 1 marks the request as coming from the tool (REQUEST_SOURCE.TOOL) at 44000.
-            ulong[] writeData = { 1 };  //ツールから
+            ulong[] writeData = { (ulong)REQUEST_SOURCE.TOOL };  //ツールから
             if (!WritePcDeviceData(GetDeviceAddr(OFFSET_SYSAREA), ref writeData))
             {
                 return false;
@@ -600,7 +600,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                     success = true;
                     break;
                 }
-                else if (0xFFFF == (ushort)readData[0])
+                else if ((ushort)PTZ_STATUS_CODE.FAILED == (ushort)readData[0])
                 {   //失敗状態になった
                     // On 0xFFFF the detailed error code is read from the request area (44000 + 3)
                     // and returned through errorCode.
@@ -614,7 +614,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 }
                 else
                 {
-                    System.Threading.Thread.Sleep(5000);
+                    System.Threading.Thread.Sleep(SLEEP_MS);
                 }
             }
 
@@ -663,11 +663,11 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 // The same setNo session is read twice. The first read fills no with the start I/O
                 // bytes of every slot. The second fills eia with the unit code bytes, in the same
                 // slot order.
-                if (m_dzClient.GetSystemMonitorDataRunForX(5, (int)m_dzClient.GetSlotNoIO(), 1, ref dtNumber, ref no, ref ird, ref setNo) == false)
+                if (m_dzClient.GetSystemMonitorDataRunForX((int)SYSMON_DATA.XY_INFO, (int)m_dzClient.GetSlotNoIO(), 1, ref dtNumber, ref no, ref ird, ref setNo) == false)
                 {
                     ShowNaviErrorMessage();
                 }
-                else if (m_dzClient.GetSystemMonitorDataRunForX(11, (int)m_dzClient.GetSlotNoIO(), 1, ref dtNumber, ref eia, ref ird, ref setNo) == false)
+                else if (m_dzClient.GetSystemMonitorDataRunForX((int)SYSMON_DATA.UNIT_ONLYCODE, (int)m_dzClient.GetSlotNoIO(), 1, ref dtNumber, ref eia, ref ird, ref setNo) == false)
                 {
                     ShowNaviErrorMessage();
                 }
