@@ -116,7 +116,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
         #region "要求エリア関係"
         private const int SYSMEM_REQUEST_SOURCE = 0;
         private const int SYSMEM_REQUEST_PRESET = 1;
-        private const int SYSMEM_ERROE_CODE     = 3;
+        private const int SYSMEM_ERROR_CODE     = 3;
         private const int SYSMEM_REGIST_PRESET_DATA = 3025;
         private const int SYSMEM_EXEC_PRESET_DATA   = 3059;
         private const int SYSMEM_DELETE_PRESET_DATA = 3062;
@@ -321,16 +321,16 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             // Any nonzero source means another party holds the request area, and the method
             // returns false.
             REQUEST_SOURCE requireSource = (REQUEST_SOURCE)((ushort)readData[0]);
-            if ((ushort)requireSource != (ushort)REQUEST_SOURCE.NO_REQUEST)
+            if (requireSource != REQUEST_SOURCE.NO_REQUEST)
             {
                 requestAlready = true;
                 // Only sources 1 to 3 have a display name. The string ID is IDS_INTELLIPRESET_TOOL +
                 // source - 1. Any other nonzero value leaves requestSource empty.
-                if ( (ushort)REQUEST_SOURCE.TOOL <= (ushort)requireSource && (ushort)requireSource <= (ushort)REQUEST_SOURCE.LADDER)
+                if ( REQUEST_SOURCE.TOOL <= requireSource && requireSource <= REQUEST_SOURCE.LADDER)
                 {
                     using (StringTable stringTable = StringTable.CreateStringTable(this))
                     {
-                        requestSource = stringTable.GetString((GXW3StringID)(StringID.IDS_INTELLIPRESET_TOOL + (int)readData[0] - 1));
+                        requestSource = stringTable.GetString(StringID.IDS_INTELLIPRESET_TOOL + (int)readData[0] - 1);
                     }
                 }
                 return false;
@@ -427,7 +427,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
         /// <param name="errorCode">エラーコード</param>
         /// <returns></returns>
         public bool ExecPresetPosition(int cameraNo, int presetPositionNo, out int errorCode)
-        { errorCode = CAMERA_NO_ERROR;
+        {
+            errorCode = CAMERA_NO_ERROR;
 
             // Claims the request area for the tool before the parameters and the request code are
             // written.
@@ -605,7 +606,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                     // On 0xFFFF the detailed error code is read from the request area (44000 + 3)
                     // and returned through errorCode.
                     ulong[] readError = new ulong[1];
-                    if (!ReadPcDeviceData(GetDeviceAddr(OFFSET_SYSAREA + SYSMEM_ERROE_CODE), ref readError))
+                    if (!ReadPcDeviceData(GetDeviceAddr(OFFSET_SYSAREA + SYSMEM_ERROR_CODE), ref readError))
                     {
                         break;
                     }
