@@ -26,19 +26,19 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
         private const String MELOOK_MAKER = "MITSUBISHI";
         private const String CAMERA_URL_FORMAT = "http://{0}:{1}/";
 
-        private readonly Color CELL_DEFAULT_FIXD_BACKCOLOR = Color.FromArgb(214, 232, 255);
+        private readonly Color CELL_DEFAULT_FIXED_BACKCOLOR = Color.FromArgb(214, 232, 255);
         private StringTable m_stringTable = null;
         private CameraPresetCabHandler m_handler = null;
         /// <summary>
-        /// Index by camera number 0 to 3. m_ptzPermission false means that camera's permission
-        /// notice has not been handled yet.
+        /// Index by camera number 0 to 3. m_ptzPermissionNotified false means that camera's
+        /// permission notice has not been handled yet.
         /// </summary>
         private CameraPresetCabHandler.STCAMERAINFO[] m_cameraInfo = new CameraPresetCabHandler.STCAMERAINFO[CAMERA_COUNT];
         /// <summary>
         /// One execute button per preset, in grid row order.
         /// </summary>
         private Button[] m_execButtonList = new Button[PRESET_COUNT];
-        private Boolean[] m_ptzPermission = new Boolean[CAMERA_COUNT];
+        private Boolean[] m_ptzPermissionNotified = new Boolean[CAMERA_COUNT];
 
         /// <summary>
         /// Constructor
@@ -99,12 +99,12 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 return false;
             }
 
-            Boolean isConnect = false;
-            // A failed check shows a message only when isConnect is true. Otherwise it fails
+            Boolean unitUnmatch = false;
+            // A failed check shows a message only when unitUnmatch is true. Otherwise it fails
             // without a message.
-            if (! m_handler.CheckSysMonData(out isConnect))
+            if (! m_handler.CheckSysMonData(out unitUnmatch))
             {
-                if (isConnect)
+                if (unitUnmatch)
                 {
                     ShowInfoMessage(StringID.IDS_INTELLIPRESET_ERR_UNITMISSMATCH);
                 }
@@ -122,8 +122,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 return false;
             }
 
-            // Keys are zero-based camera indexes into m_cameraInfo and m_ptzPermission. Values
-            // show the number plus one, so index 2 is listed as camera 3.
+            // Keys are zero-based camera indexes into m_cameraInfo and m_ptzPermissionNotified.
+            // Values show the number plus one, so index 2 is listed as camera 3.
             Dictionary<int, String> cameraInfoList = new Dictionary<int,String>();
             for (int cameraNo = 0; cameraNo < m_cameraInfo.Length; ++cameraNo)
             {
@@ -154,7 +154,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
         /// Release the resources
         /// </summary>
         /// <remarks>
-        /// The class lists IDisposable again, so a using block or an IDisposable caller also reaches this method.
+        /// The class lists IDisposable, so a using block or an IDisposable caller also reaches this method.
         /// </remarks>
         public new void Dispose()
         {
@@ -203,12 +203,12 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             UpdatePresetInfo();
             // The permission notice is shown at most once per camera while this dialog lives. The
             // flag is set even when no message was needed.
-            if (!m_ptzPermission[(int)m_cameraComboBox.SelectedValue])
+            if (!m_ptzPermissionNotified[(int)m_cameraComboBox.SelectedValue])
             {
                 CameraPresetCabHandler.PTZ_PERMISSION permission = m_handler.GetPTZPermission((int)m_cameraComboBox.SelectedValue);
                 // No message in DISABLE_MODE. PRESET_MODE reports the camera-lock control, and any
                 // other mode reports the privilege.
-                if (((CameraPresetCabHandler.PTZ_PERMISSION)CameraPresetCabHandler.PTZ_PERMISSION.DISABLE_MODE) != permission)
+                if (CameraPresetCabHandler.PTZ_PERMISSION.DISABLE_MODE != permission)
                 {
                     if (CameraPresetCabHandler.PTZ_PERMISSION.PRESET_MODE == permission)
                     {
@@ -219,7 +219,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                         ShowInfoMessage(StringID.IDS_INTELLIPRESET_PTZ_PERMISSION_MESSAGE, m_stringTable.GetString(StringID.IDS_INTELLIPRESET_PRESET_REGIST_DELETE_EXEC));
                     }
                 }
-                m_ptzPermission[(int)m_cameraComboBox.SelectedValue] = true;
+                m_ptzPermissionNotified[(int)m_cameraComboBox.SelectedValue] = true;
             }
         }
 
@@ -269,10 +269,10 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             Button presetButton = sender as Button;
 
             // Check the SysMon
-            Boolean isConnect = false;
-            if (! m_handler.CheckSysMonData(out isConnect))
+            Boolean unitUnmatch = false;
+            if (! m_handler.CheckSysMonData(out unitUnmatch))
             {
-                if (isConnect)
+                if (unitUnmatch)
                 {
                     ShowInfoMessage(StringID.IDS_INTELLIPRESET_ERR_UNITMISSMATCH);
                 }
@@ -281,14 +281,14 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             }
 
             Boolean isBusy = false;
-            String commandName = "";
+            String requestSource = "";
 
             // Check the busy status on the CAB
-            if (!m_handler.IsRequestEnable(out isBusy, out commandName))
+            if (!m_handler.IsRequestEnable(out isBusy, out requestSource))
             {
                 if (isBusy)
                 {
-                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_CAMERA_OPERATING_MESSAGE, commandName);
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_CAMERA_OPERATING_MESSAGE, requestSource);
                 }
 
                 return;
@@ -402,9 +402,9 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
         private void InitCameraInfoGrid()
         {
             // Defines the cell style
-            CellStyle rowTitileStyle = this.m_cameraGrid.Styles.Add("RowTitleStyle");
-            rowTitileStyle.TextAlign = TextAlignEnum.LeftCenter;                
-            rowTitileStyle.BackColor = CELL_DEFAULT_FIXD_BACKCOLOR;
+            CellStyle rowTitleStyle = this.m_cameraGrid.Styles.Add("RowTitleStyle");
+            rowTitleStyle.TextAlign = TextAlignEnum.LeftCenter;                
+            rowTitleStyle.BackColor = CELL_DEFAULT_FIXED_BACKCOLOR;
             this.m_cameraGrid.Styles.Normal.TextAlign = TextAlignEnum.LeftCenter;
 
             this.m_cameraGrid.Cols.Count = 2;
@@ -500,24 +500,24 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             this.m_presetGrid.KeyActionEnter = KeyActionEnum.None;
 
             // Create the execution buttons
-            for (int killExistingButton = 0; killExistingButton < this.m_presetGrid.Rows.Count - this.m_presetGrid.Rows.Fixed; killExistingButton++)
+            for (int presetNo = 0; presetNo < this.m_presetGrid.Rows.Count - this.m_presetGrid.Rows.Fixed; presetNo++)
             {
                 // Row offset +1 skips the header row. The cell rectangle is grown by one pixel
                 // left and up so the button covers the grid line. The bounds are taken once here,
                 // with no resizing and no sorting allowed.
-                Rectangle rect = m_presetGrid.GetCellRect(killExistingButton + 1, 3, true);
+                Rectangle rect = m_presetGrid.GetCellRect(presetNo + 1, 3, true);
 
                 rect.X -= 1;
                 rect.Y -= 1;
                 rect.Width += 1;
                 rect.Height += 1;
-                m_execButtonList[killExistingButton] = new Button();
-                m_execButtonList[killExistingButton].Bounds = rect;
-                m_execButtonList[killExistingButton].TabStop = true;
-                m_execButtonList[killExistingButton].Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_MOVE);
-                m_execButtonList[killExistingButton].UseVisualStyleBackColor = true;
-                m_execButtonList[killExistingButton].Click += new EventHandler(m_execButton_Click);
-                m_presetGrid.Controls.Add(m_execButtonList[killExistingButton]);
+                m_execButtonList[presetNo] = new Button();
+                m_execButtonList[presetNo].Bounds = rect;
+                m_execButtonList[presetNo].TabStop = true;
+                m_execButtonList[presetNo].Text = m_stringTable.GetString(StringID.IDS_INTELLIPRESET_MOVE);
+                m_execButtonList[presetNo].UseVisualStyleBackColor = true;
+                m_execButtonList[presetNo].Click += new EventHandler(m_execButton_Click);
+                m_presetGrid.Controls.Add(m_execButtonList[presetNo]);
             }
         }
 
@@ -537,11 +537,11 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
         private void UpdatePresetInfo()
         {
             // Check whether the Camera is possible to communicate with.
-            Boolean isConnect = false;
+            Boolean unitUnmatch = false;
             // On failure the preset group is disabled and the grid keeps its previous contents.
-            if (!m_handler.CheckSysMonData(out isConnect))
+            if (!m_handler.CheckSysMonData(out unitUnmatch))
             {
-                if (isConnect)
+                if (unitUnmatch)
                 {
                     ShowInfoMessage(StringID.IDS_INTELLIPRESET_ERR_UNITMISSMATCH);
                 }
@@ -585,7 +585,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
 
             // Register and delete are enabled only in DISABLE_MODE. In that mode every execute
             // button is disabled, so execution and editing are never offered together.
-            if ((UInt16)CameraPresetCabHandler.PTZ_PERMISSION.DISABLE_MODE == (UInt16)permission)
+            if (CameraPresetCabHandler.PTZ_PERMISSION.DISABLE_MODE == permission)
             {
                 m_registButton.Enabled = true;
                 m_deleteButton.Enabled = true;
