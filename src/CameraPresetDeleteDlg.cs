@@ -171,27 +171,27 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
                 return;
             }
 
-            bool syschkError = false;
+            bool unitUnmatch = false;
             // The system state is checked again, not only in Initialize, because it may change
-            // while the dialog is open. When syschkError is false, this returns with no message.
-            if (!m_handler.CheckSysMonData(out syschkError))
+            // while the dialog is open. When unitUnmatch is false, this returns with no message.
+            if (!m_handler.CheckSysMonData(out unitUnmatch))
             {
-                if (syschkError)
+                if (unitUnmatch)
                 {
                     ShowInfoMessage(StringID.IDS_INTELLIPRESET_ERR_UNITMISSMATCH);
                 }
                 return;
             }
             // リクエスト中かをチェック
-            bool isReadRequest = false;
-            string writeUnitLockStatus = "";
-            // Deletion is refused while a request is not allowed. A message is shown only for the
-            // read-request case, with the lock status formatted into the text.
-            if (!m_handler.IsRequestEnable(out isReadRequest, out writeUnitLockStatus))
+            bool requestAlready = false;
+            string requestSource = "";
+            // Deletion is refused while a request is not allowed. A message is shown only when
+            // another party's request is pending, with its source formatted into the text.
+            if (!m_handler.IsRequestEnable(out requestAlready, out requestSource))
             {
-                if (isReadRequest)
+                if (requestAlready)
                 {
-                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_CAMERA_OPERATING_MESSAGE, writeUnitLockStatus);
+                    ShowInfoMessage(StringID.IDS_INTELLIPRESET_CAMERA_OPERATING_MESSAGE, requestSource);
                 }
                 return;
             }
@@ -359,10 +359,10 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
         private bool UpdatePresetInfo()
         {
             // システム状態のチェックに失敗した場合はエラー終了
-            bool syschkError = false;
-            if (!m_handler.CheckSysMonData(out syschkError))
+            bool unitUnmatch = false;
+            if (!m_handler.CheckSysMonData(out unitUnmatch))
             {
-                if (syschkError)
+                if (unitUnmatch)
                 {
                     ShowInfoMessage(StringID.IDS_INTELLIPRESET_ERR_UNITMISSMATCH);
                 }

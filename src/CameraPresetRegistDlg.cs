@@ -205,30 +205,30 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             }
 
             // 登録可能チェックを行う
-            bool isNetworkError = false;
-            // Registration is checked again at OK time, not only in Initialize. Only a network
-            // error shows a message here. Other failures return without one.
-            if (!this.m_handler.CheckSysMonData(out isNetworkError))
+            bool unitUnmatch = false;
+            // Registration is checked again at OK time, not only in Initialize. Only a unit
+            // mismatch shows a message here. Other failures return without one.
+            if (!this.m_handler.CheckSysMonData(out unitUnmatch))
             {
-                if (isNetworkError)
+                if (unitUnmatch)
                 {
-                    // ネットワークエラー
+                    // ユニット不一致
                     ShowInfoMessage(StringID.IDS_INTELLIPRESET_ERR_UNITMISSMATCH);
                 }
 
                 return;
             }
             
-            // 通信エラーチェック
-            bool failFlag;
-            string ip;
-            // When failFlag is set, the returned ip is inserted into the message.
-            if (!this.m_handler.IsRequestEnable(out failFlag, out ip))
+            // リクエスト中かをチェック
+            bool requestAlready;
+            string requestSource;
+            // When requestAlready is set, the returned request source is inserted into the message.
+            if (!this.m_handler.IsRequestEnable(out requestAlready, out requestSource))
             {
-                if (failFlag)
+                if (requestAlready)
                 {
-                    // 通信不可
-                    this.ShowInfoMessage(StringID.IDS_INTELLIPRESET_CAMERA_OPERATING_MESSAGE, ip);
+                    // 他から要求中
+                    this.ShowInfoMessage(StringID.IDS_INTELLIPRESET_CAMERA_OPERATING_MESSAGE, requestSource);
                 }
                 return;
             }
@@ -330,12 +330,12 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             this.m_presetNameTextBox.Text = "";
 
             // 登録可能チェックを行う
-            bool isNetworkError = false;
-            if (!this.m_handler.CheckSysMonData(out isNetworkError))
+            bool unitUnmatch = false;
+            if (!this.m_handler.CheckSysMonData(out unitUnmatch))
             {
-                if (isNetworkError)
+                if (unitUnmatch)
                 {
-                    // ネットワークエラー
+                    // ユニット不一致
                     ShowInfoMessage(StringID.IDS_INTELLIPRESET_ERR_UNITMISSMATCH);
                 }
 
@@ -361,7 +361,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.C
             {
                 this.m_presetNoComboBox.DisplayMember = "Value";
                 this.m_presetNoComboBox.ValueMember = "Key";
-                this.m_presetNoComboBox.DataSource = ((IEnumerable<KeyValuePair<int, string>>)pairs).ToList();
+                this.m_presetNoComboBox.DataSource = pairs.ToList();
                 // Selecting index 0 raises SelectedIndexChanged, which fills the name box from the
                 // matching preset.
                 this.m_presetNoComboBox.SelectedIndex = 0;
