@@ -170,10 +170,17 @@ namespace CameraPresetTypeR.Tests
                     s_uiThread.Start();
                 }
             }
+            // An exception is handed back to the test: one left on the UI thread would end that thread
+            // (as when no X display can be opened), and every later test would wait for it forever.
+            Exception failure = null;
             using (ManualResetEventSlim done = new ManualResetEventSlim())
             {
-                s_uiQueue.Add(() => { try { action(); } finally { done.Set(); } });
+                s_uiQueue.Add(() => { try { action(); } catch (Exception ex) { failure = ex; } finally { done.Set(); } });
                 done.Wait();
+            }
+            if (failure != null)
+            {
+                throw new Exception("UI thread failed", failure);
             }
         }
 
